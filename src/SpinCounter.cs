@@ -1,0 +1,4 @@
+public class SpinCounter
+{
+	public static bool saveAutoMode;
+}

@@ -1,0 +1,4 @@
+public class UISpinButton
+{
+	public static bool AutoMode;
+}
