@@ -18,6 +18,14 @@ public class CustomAdsHandlar : MonoBehaviour
 	public static bool active;
 	public static string jsonUrl = "http://www.adfeed.example/promo.json";
     private static bool startDownLoadGifs;
+	public GameObject banner;
+	public GameObject interstitial;
+
+	void Awake()
+	{
+		adBanner = banner;
+		adInterstitial = interstitial;
+	}
 
 	public static void ShowBanner()
 	{

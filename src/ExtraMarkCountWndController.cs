@@ -35,6 +35,8 @@ int GetIndexByProduct(string product)
 	IEnumerator InitPrices()
 	{
 		yield return 0;
+		if (m_OnUpdatePrices != null)
+			m_OnUpdatePrices(this, EventArgs.Empty);
 	}
 	
 void OnUpdatePrices(object sender, EventArgs e)
@@ -50,7 +52,7 @@ void OnUpdatePrices(object sender, EventArgs e)
 
 	void Awake()
 	{
-
+		m_OnUpdatePrices += OnUpdatePrices;
 	}
 	
 	void Start()
@@ -59,6 +61,7 @@ void OnUpdatePrices(object sender, EventArgs e)
 		// All three counts are read from the player, so the arguments here only fill the
 		// signature.
 		UpdateLabels(EExtraMarkType.mark, 0);
+		StartCoroutine(InitPrices());
 	}
 	
 	void UpdateLabels(EExtraMarkType markType, int count)

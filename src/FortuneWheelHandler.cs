@@ -30,6 +30,17 @@ public class FortuneWheelHandler : MonoBehaviour
 		angl = transform.localEulerAngles.z;
 	}
 
+	/// <summary>
+	/// While pressed, drags turn the wheel from the angle it stood at under the finger.
+	/// </summary>
+	void OnPress(bool isPressed)
+	{
+		rotateProcess = isPressed;
+		Vector3 pos = UICamera.currentCamera.ScreenToWorldPoint(UICamera.currentTouch.pos) / 0.004166667f;
+		float angle = Vector2.Angle(Vector3.right, (transform.localPosition - pos).normalized);
+		startAngle = pos.y > transform.localPosition.y ? transform.localEulerAngles.z + angle : transform.localEulerAngles.z - angle;
+	}
+
 	[System.Reflection.ObfuscationAttribute(Exclude = true)]
 	void OnDrag(Vector2 delta)
 	{
