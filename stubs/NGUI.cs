@@ -61,7 +61,7 @@ public class UIGrid : MonoBehaviour
 		int i = 0;
 		foreach (Transform child in transform)
 			if (child.gameObject.activeInHierarchy)
-				child.localPosition = new Vector3(0f, -cellHeight * i++, 0f);
+				child.localPosition = new Vector3(0f, cellHeight * -i++, 0f);
 	}
 }
 
