@@ -52,8 +52,6 @@ public static class LobbyScene
 	{
 		Engine.Clear();
 		objects.Clear();
-		World.player = new Player();
-		WindowManager.current_window = null;
 		// The scene is woken once it is whole, as Unity does on load.
 		GameObject ui = Add("ui", null);
 		ui.SetActive(false);

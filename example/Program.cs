@@ -7,6 +7,8 @@ using UnityEngine;
 
 CustomAdsHandlar.jsonUrl = args[0];
 NotificationUtils.packageName = "com.example.slotlobby";
+// As if the fortune wheel, not in this code, had won the player a purchase bonus.
+World.player = new Player { wheel_purchase_bonus = 15 };
 LobbyScene.Build();
 string line;
 while ((line = Console.ReadLine()) != null)
