@@ -247,8 +247,16 @@ namespace UnityEngine
 
 		internal bool Next()
 		{
-			if (!routine.MoveNext())
+			try
+			{
+				if (!routine.MoveNext())
+					return false;
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e.GetType().Name + ": " + e.Message);
 				return false;
+			}
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
 			until = wait == null ? 0 : Time.time + wait.seconds;
 			frame = Engine.frame;
