@@ -27,13 +27,6 @@ public static class LobbyScene
 		return label;
 	}
 
-	static UITexture Picture(string name, GameObject parent, float x, float y, Material material = null)
-	{
-		UITexture texture = Add(name, parent, x, y).AddComponent<UITexture>();
-		texture.material = material;
-		return texture;
-	}
-
 	static Material Art(string name)
 	{
 		return new Material(Shader.Find("Unlit/Transparent Colored")) { mainTexture = new Texture2D(1, 1, TextureFormat.ARGB32, false) { name = name } };
@@ -128,7 +121,7 @@ public static class LobbyScene
 		Add("arrow", ui, -150f, 180f).AddComponent<FortuneArrowHandler>();
 
 		GameObject prelight = Add("prelight", ui, -350f, -230f);
-		Picture("lamp", prelight, 0f, 0f);
+		Add("lamp", prelight).AddComponent<UITexture>();
 		LightsPath lights = Add("lights", ui, -350f, -230f).AddComponent<LightsPath>();
 		lights.prelight = prelight;
 		lights.amount = 6;
