@@ -161,7 +161,7 @@ public static class LobbyScene
 			UILabel label = child.GetComponent<UILabel>();
 			UITexture texture = child.GetComponent<UITexture>();
 			Console.WriteLine(indent + child.name + (label == null ? "" : " \"" + label.text + "\"")
-				+ (texture == null || texture.material == null ? "" : " [" + texture.material.mainTexture.name + "]")
+				+ (texture == null || texture.material == null ? "" : " [" + texture.material.mainTexture?.name + "]")
 				+ " " + child.localPosition + (child.localEulerAngles.z == 0f ? "" : " z " + child.localEulerAngles.z.ToString("0.#")));
 			Show(child, indent + "  ");
 		}

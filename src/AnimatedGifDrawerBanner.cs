@@ -9,6 +9,7 @@ public class AnimatedGifDrawerBanner: MonoBehaviour
 	public static Hashtable imgsAndUrls = new Hashtable();
 	private static bool needToLoad;
 	public UITexture texture;
+	private Material material;
 	public static Texture2D gifFrame;
 	
 	public static void OnLoadBanner(string url)
@@ -21,7 +22,11 @@ public class AnimatedGifDrawerBanner: MonoBehaviour
 	{
 		if(needToLoad)
 		{
-			texture.material = new Material(Shader.Find("Unlit/Transparent Colored")){ mainTexture = gifFrame };
+			if(material != null)
+			{
+				Destroy(material);
+			}
+			texture.material = material = new Material(Shader.Find("Unlit/Transparent Colored")){ mainTexture = gifFrame };
 		}
 		needToLoad = false;
 	}

@@ -11,6 +11,7 @@ public class AnimatedGifDrawerInterstitial : MonoBehaviour
 	public static Texture2D gifFrame;
 	private static bool needToLoad;
 	public UITexture texture;
+	private Material material;
 	
 	public static void OnLoadInterstitial(string url)
 	{
@@ -26,8 +27,12 @@ public class AnimatedGifDrawerInterstitial : MonoBehaviour
 	{
 		if(needToLoad)
 		{
-			// Each load builds a new material around the chosen frame.
-			texture.material = new Material(Shader.Find("Unlit/Transparent Colored")){ mainTexture = gifFrame };
+			// Each load builds a new material around the chosen frame and frees the one before.
+			if(material != null)
+			{
+				Destroy(material);
+			}
+			texture.material = material = new Material(Shader.Find("Unlit/Transparent Colored")){ mainTexture = gifFrame };
 		}
 		needToLoad = false;
 	}

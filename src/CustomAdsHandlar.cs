@@ -30,11 +30,12 @@ public class CustomAdsHandlar : MonoBehaviour
 	public static void ShowBanner()
 	{
 		print("ShowBanner");
-		ICollection bannerKeys = bannerUrls.Keys;
+		ICollection bannerKeys = AnimatedGifDrawerBanner.imgsAndUrls.Count > 0 ? AnimatedGifDrawerBanner.imgsAndUrls.Keys : bannerUrls.Keys;
 		string[] bannersurls = new string[bannerKeys.Count];
 		bannerKeys.CopyTo(bannersurls, 0);
 		adBanner.SetActiveRecursively(true);
-		// Picks a random banner; with no banners loaded the array is empty and indexing it throws.
+		// Picks a random downloaded banner, or a listed one while none has downloaded; with no
+		// banners listed the array is empty and indexing it throws.
 		bannerUrl = bannersurls[UnityEngine.Random.Range(0, bannersurls.Length)];
 		AnimatedGifDrawerBanner.OnLoadBanner(bannerUrl);
 	}
@@ -46,7 +47,7 @@ public class CustomAdsHandlar : MonoBehaviour
 	public static void ShowInterstitial()
 	{
 		print("ShowInterstitial");
-		ICollection interstitialKeys = interstitialUrls.Keys;
+		ICollection interstitialKeys = AnimatedGifDrawerInterstitial.imgsAndUrls.Count > 0 ? AnimatedGifDrawerInterstitial.imgsAndUrls.Keys : interstitialUrls.Keys;
 		string[] interstitialsurls = new string[interstitialKeys.Count];
 		interstitialKeys.CopyTo(interstitialsurls, 0);
 		adInterstitial.SetActiveRecursively(true);

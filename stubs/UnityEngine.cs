@@ -54,7 +54,9 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Engine.destroyed.Add(obj as GameObject ?? ((Component)obj).gameObject);
+			// A material or texture holds nothing to free here.
+			if (obj is GameObject || obj is Component)
+				Engine.destroyed.Add(obj as GameObject ?? ((Component)obj).gameObject);
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
