@@ -50,8 +50,7 @@ public class BuyWindowManager : MonoBehaviour
 		BuyWindowLine[] lines_array = gridCosts.gameObject.GetComponentsInChildren<BuyWindowLine>(true);
 			for (int i = 0; i < lines_array.Length; i++)
 			{
-				BuyWindowLine line = lines_array[i].GetComponent<BuyWindowLine>();
-				line.AnimateBonus();
+				lines_array[i].AnimateBonus();
 			}
 	}
 	#endregion

@@ -29,8 +29,7 @@ public class CustomAdDownloader : MonoBehaviour
 	{
 		print("start");
 		GameObject lobby = GameObject.Find("lobby");
-		string platform = string.Empty;
-			platform = "Android";
+		string platform = "Android";
 		// Query string carries the platform and this app's package name.
 		string url = CustomAdsHandlar.jsonUrl + "?platform=" +  platform + "&package=" + NotificationUtils.getPackageName();
 		StartCoroutine(displaybutton(url));

@@ -40,7 +40,7 @@ public class GameData
 	/// </summary>
 	public static float				max_bet(int level)
 	{
-		return 100 * (level) * 1f;
+		return 100 * level;
 	}
 
 	public static float				levelup_bonus(int level)
@@ -69,7 +69,7 @@ public class GameData
 		if (num > 6)
 			num = 6;
 		// Clamped to the last step; e.g. num 6 gives 100 * 6 = 600.
-		return m_bet_steps[num] * num * 1f;
+		return m_bet_steps[num] * num;
 	}
 
 	/// <summary>
@@ -87,12 +87,11 @@ public class GameData
         if (index == -1)
             return max_bet(level);
 
-		return min_bet(level) * m_bet_steps[index + 1] * 1f;
+		return min_bet(level) * m_bet_steps[index + 1];
 	}
 
 	public static int				museum_bonus()
 	{
-		int _museum_bonus = 500;
-        return _museum_bonus;
+		return 500;
 	}
 }
